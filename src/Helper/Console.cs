@@ -109,7 +109,7 @@ namespace Helper
         private Rect       m_windowSize;
         private GUIContent m_clearLabel;
         private GUIContent m_collapseLabel;
-        private GUIContent m_console;
+        private GUIContent m_consoleLabel;
         private Vector2    m_scrollPos;
         #endregion
 
@@ -131,7 +131,7 @@ namespace Helper
         void Awake()
         {
             m_windowSize         = new Rect(MARGIN, MARGIN, Screen.width - (2 * MARGIN), Screen.height - (2 * MARGIN));
-            m_console            = new GUIContent("Open",     "Open or close the console.");
+            m_consoleLabel       = new GUIContent("Open",     "Open or close the console.");
             m_clearLabel         = new GUIContent("Clear",    "Clear the console.");
             m_collapseLabel      = new GUIContent("Collapse", "Hide repeated messages.");
             m_consoleEntries     = new List<ConsoleMessage>();
@@ -147,16 +147,16 @@ namespace Helper
                 // The key and the button both toggle, and the button label is kept in step with
                 // the state.
                 m_displayConsole = !m_displayConsole;
-                m_console.text   = m_displayConsole ? "Close" : "Open";
+                m_consoleLabel.text = m_displayConsole ? "Close" : "Open";
             }
         }
 
         void OnGUI()
         {
-            if (GUILayout.Button(m_console))
+            if (GUILayout.Button(m_consoleLabel))
             {
                 m_displayConsole = !m_displayConsole;
-                m_console.text   = m_displayConsole ? "Close" : "Open";
+                m_consoleLabel.text = m_displayConsole ? "Close" : "Open";
             }
 
             if (!m_displayConsole)
