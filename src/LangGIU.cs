@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class LangGIU : MonoBehaviour {
-	private Vector2 scrollView = Vector2.zero;
+	private Vector2 scrollPosition = Vector2.zero;
 	public GUISkin mySkin;
 	public GameObject loadingScreen;
 	public int widthenum = 5;
@@ -26,7 +26,7 @@ public class LangGIU : MonoBehaviour {
 		GUILayout.Box ( (Texture)Resources.Load("lang_icon") ,GUILayout.Height(100), GUILayout.Width(Screen.width));
 		GUILayout.EndHorizontal();
 		
-		scrollView = GUILayout.BeginScrollView(scrollView,GUILayout.Height(Screen.height+offsetHeight-100), GUILayout.Width(Screen.width));
+		scrollPosition = GUILayout.BeginScrollView(scrollPosition,GUILayout.Height(Screen.height+offsetHeight-100), GUILayout.Width(Screen.width));
 		GUILayout.BeginHorizontal();
 		int languageCounter = 1;
 		// Fits widthenum flags per row after 170 px of spacing, e.g. a width of 1020 with 5 gives
